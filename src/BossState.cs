@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum BossState {IDLE, BURST, BEAM, SHOWER, DYING, DEAD};

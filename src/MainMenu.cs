@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class MainMenu : MonoBehaviour {
+	const float DESIGN_WIDTH    = 1920f;
+	const float DESIGN_HEIGHT   = 1080f;
+	
+	const int PADDING		 	= 20;						// Padding
+	const int TITLE_HEIGHT		= PADDING + 55;				// Title height
+	const int SUBTITLE_HEIGHT	= PADDING + 30;				// Subtitle height
+	const int ROW_HEIGHT	 	= 168;						// Row height
+	
+	private Vector3 scale;
+	private int sWidth;
+	private int sHeight;
+	private int colWidth;
+	private int colHeight;
+	
+	public GUISkin skin;
+	public bool visible;
+	// Use this for initialization
+	void Start () {
+		sWidth = (int)DESIGN_WIDTH;
+		sHeight = (int)DESIGN_HEIGHT;
+		colWidth = (int)(sWidth*0.2);
+		colHeight = colWidth/2;
+		scale = new Vector3();
+	}
+	
+	void OnGUI() {
+		if(visible) {
+			GUI.skin = skin;
+			// Handle the resizing in a  viewport-based kind of way (where we resize the GUI.matrix to the scale of our aspect ratio)
+			scale.x = Screen.width / DESIGN_WIDTH;  // calculate hor scale
+			scale.y = Screen.height / DESIGN_HEIGHT; // calculate vert scale
+			scale.z = 1;
+			var svMat = GUI.matrix; // save current matrix
+			// substitute matrix - only scale is altered from standard
+			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
+			
+			// The actual GUI layout
+			
+			GUILayout.BeginArea(new Rect(sWidth/2-colWidth/2, sHeight/2+colHeight/4, colWidth, colHeight));
+				GUILayout.BeginVertical();
+					if(GUILayout.Button("Start Game")) {
+						Application.LoadLevel ("stage1");
+					}
+					if(GUILayout.Button("Quit Game")) {
+						Application.Quit ();
+					}
+				GUILayout.EndVertical();
+			GUILayout.EndArea();
+			
+			GUI.matrix = svMat; // restore matrix
+		}
+	}
+}
