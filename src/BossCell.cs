@@ -8,7 +8,7 @@ public class BossCell : GridCell {
 	}
 	
 	public override void doCellAction(){
-		FindObjectOfType<GameInfo>().returnName = Application.loadedLevelName;
+		Object.FindObjectOfType<GameInfo>().returnName = Application.loadedLevelName;
 		
 		// for now acting like a loot and respawn cell
 		cellActive = false;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public enum EnemyState {ALIVE, DYING, DEAD};
+public enum EnemyState {ALIVE, DYING, DEAD, LOCOMOTION};
 
 public class EnemyCell : GridCell 
 {
