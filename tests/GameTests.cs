@@ -59,6 +59,17 @@ public class GameTests
 		Host.Press("Fire1");
 	}
 
+	// Fire1 held for five seconds at most, until done
+	static void fireUntil(System.Func<bool> done)
+	{
+		Host.Hold("Fire1");
+		for (int i = 0; i < 300 && !done(); i++)
+		{
+			Host.Frame();
+		}
+		Host.Release("Fire1");
+	}
+
 	static playerController battle(string scene)
 	{
 		Scenes.register();
@@ -227,16 +238,11 @@ public class GameTests
 		GameObject player = GameObject.Find("Player");
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		Assert.All(enemies, e => Assert.Equal(120, e.GetComponent<Enemy>().health, 3));
-		Host.Hold("Fire1");
 		foreach (GameObject e in enemies)
 		{
 			player.transform.position = new Vector3(-7, e.transform.position.y, 0);
-			for (int i = 0; i < 300 && e.GetComponent<Enemy>().state != EnemyState.DEAD; i++)
-			{
-				Host.Frame();
-			}
+			fireUntil(() => e.GetComponent<Enemy>().state == EnemyState.DEAD);
 		}
-		Host.Release("Fire1");
 		Assert.Equal(300, info.score);
 		Assert.Equal(30, info.playerCurrentGold);
 		Assert.Equal(100, info.totalXP);
@@ -336,12 +342,7 @@ public class GameTests
 
 		Boss boss = find<Boss>();
 		rank("Shot Power").currentRank = 10;
-		Host.Hold("Fire1");
-		for (int i = 0; i < 300 && boss.state != BossState.DYING; i++)
-		{
-			Host.Frame();
-		}
-		Host.Release("Fire1");
+		fireUntil(() => boss.state == BossState.DYING);
 		Assert.Equal(BossState.DYING, boss.state);
 		Host.Wait(1.1f);
 		Assert.Equal(BossState.DEAD, boss.state);
