@@ -145,9 +145,8 @@ public static class Scenes
 	static void boss1()
 	{
 		shooter();
-		GameObject bullet = Host.Prefab("enemyBullet");
-		collide<enemyBullet>(bullet, "Untagged", 0.1f, "*");
-		collide<Boss>(make("Boss", 7, 0), "Boss", 1.5f, "Boss").bullet = bullet.GetComponent<enemyBullet>();
+		enemyBullet shot = collide<enemyBullet>(Host.Prefab("enemyBullet"), "Untagged", 0.1f, "*");
+		collide<Boss>(make("Boss", 7, 0), "Boss", 1.5f, "Boss").bullet = shot;
 		GameObject win = make("Win", 0, 0, -5);
 		draw(win, "Win").enabled = false;
 		win.AddComponent<GUIText>();

@@ -81,7 +81,6 @@ namespace UnityEngine
 			AddComponent<Transform>();
 		}
 
-		public bool activeSelf { get { return active; } }
 		public Transform transform { get { return GetComponent<Transform>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
