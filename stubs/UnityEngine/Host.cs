@@ -236,24 +236,22 @@ namespace UnityEngine
 			}
 			foreach (var pair in now.Except(touching))
 			{
-				tell(pair, "OnTriggerEnter");
+				tell(pair.Item1, "OnTriggerEnter", pair.Item2);
+				tell(pair.Item2, "OnTriggerEnter", pair.Item1);
 			}
 			foreach (var pair in touching.Except(now).Where(p => colliders.Contains(p.Item1) && colliders.Contains(p.Item2)))
 			{
-				tell(pair, "OnTriggerExit");
+				tell(pair.Item1, "OnTriggerExit", pair.Item2);
+				tell(pair.Item2, "OnTriggerExit", pair.Item1);
 			}
 			touching = now;
 		}
 
-		private static void tell((Collider, Collider) pair, string message)
+		private static void tell(Collider to, string message, Collider other)
 		{
-			foreach (MonoBehaviour b in pair.Item1.gameObject.components.OfType<MonoBehaviour>().ToArray())
+			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToArray())
 			{
-				send(b, message, pair.Item2);
-			}
-			foreach (MonoBehaviour b in pair.Item2.gameObject.components.OfType<MonoBehaviour>().ToArray())
-			{
-				send(b, message, pair.Item1);
+				send(b, message, other);
 			}
 		}
 

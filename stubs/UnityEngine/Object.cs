@@ -21,14 +21,14 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = objectOf(original);
 			return Instantiate(original, source.transform.position, source.transform.rotation);
 		}
 
 		// a new object whose components carry the original's public field values; collections start fresh
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = objectOf(original);
 			GameObject copy = new GameObject(source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.active = source.active;
@@ -54,9 +54,14 @@ namespace UnityEngine
 			Host.doomed.Add(obj);
 		}
 
+		private static GameObject objectOf(Object o)
+		{
+			return o as GameObject ?? ((Component)o).gameObject;
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
-			(target as GameObject ?? ((Component)target).gameObject).kept = true;
+			objectOf(target).kept = true;
 		}
 	}
 
