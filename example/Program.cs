@@ -25,7 +25,10 @@ while (!Host.Ended && (line = Console.ReadLine()) != null)
 		case "press": Host.Press(button[0], axis); break;
 		case "hold": Host.Hold(button[0], axis); Host.Frame(); break;
 		case "release": Host.Release(button[0]); Host.Frame(); break;
-		case "wait": Host.Wait(float.Parse(argument, CultureInfo.InvariantCulture)); break;
+		case "wait":
+			float seconds;
+			if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) goto default;
+			Host.Wait(seconds); break;
 		default: Console.WriteLine("commands: click TEXT, press BUTTON [AXIS], hold BUTTON [AXIS], release BUTTON, wait SECONDS"); continue;
 	}
 	show();

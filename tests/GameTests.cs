@@ -94,6 +94,12 @@ public class GameTests
 		Host.Start("mainMenu");
 		click("Quit Game");
 		Assert.True(Host.Ended);
+
+		// the host program answers a wait without seconds with its commands, and plays on
+		System.Console.SetIn(new System.IO.StringReader("wait\nclick Start Game\n"));
+		System.Console.SetOut(System.IO.TextWriter.Null);
+		typeof(Scenes).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+		Assert.Equal("stage1", Application.loadedLevelName);
 	}
 
 	[Fact]
