@@ -56,12 +56,12 @@ public class Cursor : MonoBehaviour
 			}
 			if (Input.GetButtonUp("Pause"))
 			{
-				PauseMenu pm = (PauseMenu) FindObjectOfType<PauseMenu>().GetComponent("PauseMenu");
+				PauseMenu pm = FindObjectOfType<PauseMenu>();
 				pm.visible = !pm.visible;
 			}
 			if (Input.GetButtonUp("Upgrades"))
 			{
-				UpgradeTree t = (UpgradeTree) FindObjectOfType<UpgradeTree>().GetComponent("UpgradeTree");
+				UpgradeTree t = FindObjectOfType<UpgradeTree>();
 				t.visible = !t.visible;
 			}
 		}

@@ -29,7 +29,7 @@ public class Interface : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		info = (GameInfo)FindObjectOfType<GameInfo>().GetComponent("GameInfo");
+		info = FindObjectOfType<GameInfo>();
 		upgrades = FindObjectOfType<UpgradeTree>();
 		
 		sWidth = (int)DESIGN_WIDTH;
@@ -81,7 +81,7 @@ public class Interface : MonoBehaviour {
 		GUILayout.BeginArea(new Rect(sWidth-PADDING_X-rightColWidth, botBarY+PADDING_BOT_Y, rightColWidth, botBarHeight-30));
 			GUILayout.BeginHorizontal();
 				GUILayout.Label("XP:", "UILabel");
-				GUILayout.Box(string.Empty, "XPBarFill", GUILayout.Width(((float)info.playerCurrentXP/(float)info.playerNextLevelXP)*450));
+				GUILayout.Box(string.Empty, "XPBarFill", GUILayout.Width(((float)info.playerCurrentXP/info.playerNextLevelXP)*450));
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 				GUILayout.Label("Level:", "UILabel");

@@ -26,7 +26,7 @@ public class ShopUI : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		info = (GameInfo)FindObjectOfType<GameInfo>().GetComponent("GameInfo");
+		info = FindObjectOfType<GameInfo>();
 		
 		sWidth = (int)DESIGN_WIDTH;
 		sHeight = (int)DESIGN_HEIGHT;

@@ -69,7 +69,7 @@ public class UpgradeTree : MonoBehaviour {
 	
 	// initializes the component
 	void Start () {
-		info = (GameInfo)FindObjectOfType<GameInfo>().GetComponent("GameInfo");
+		info = FindObjectOfType<GameInfo>();
 		visible = false;
 
 		sWidth = 1920;

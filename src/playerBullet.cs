@@ -12,10 +12,9 @@ public class playerBullet : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		var deltaTimeCache = Time.deltaTime;
 		transform.position += new Vector3(
-			velocity.x * deltaTimeCache,
-			velocity.y * deltaTimeCache, 0);		
+			velocity.x * Time.deltaTime,
+			velocity.y * Time.deltaTime, 0);		
 	}
 	
 	void OnTriggerEnter(Collider other){

@@ -121,11 +121,6 @@ namespace UnityEngine
 			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 
-		public Component GetComponent(string type)
-		{
-			return components.FirstOrDefault(c => c.GetType().Name == type);
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Host.objects.FirstOrDefault(o => o.active && o.name == name);
@@ -152,11 +147,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type)
-		{
-			return owner.GetComponent(type);
 		}
 	}
 
