@@ -72,8 +72,8 @@ public class UpgradeTree : MonoBehaviour {
 		info = FindObjectOfType<GameInfo>();
 		visible = false;
 
-		sWidth = 1920;
-		sHeight = 1080;
+		sWidth = (int)DESIGN_WIDTH;
+		sHeight = (int)DESIGN_HEIGHT;
 		botBarHeight = (int)(sHeight * 0.13); // a little higher than HUD, on account of defaut gui padding
 		topBarHeight = (int)(sHeight * 0.05);
 		colWidth = (int)(sWidth * 0.33); // three columns

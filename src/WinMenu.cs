@@ -22,8 +22,8 @@ public class WinMenu : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		sWidth = 1920;
-		sHeight = 1080;
+		sWidth = (int)DESIGN_WIDTH;
+		sHeight = (int)DESIGN_HEIGHT;
 		colWidth = (int)(sWidth * 0.2); // FUDGE
 		colHeight = colWidth / 2; // FUDGE 2
 		
