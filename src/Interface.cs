@@ -85,7 +85,7 @@ public class Interface : MonoBehaviour {
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 				GUILayout.Label("Level:", "UILabel");
-				GUILayout.Label(string.Empty + info.playerLevel);
+				GUILayout.Label("" + info.playerLevel);
 			GUILayout.EndHorizontal();
 		GUILayout.EndArea();
 		
@@ -96,7 +96,7 @@ public class Interface : MonoBehaviour {
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 				GUILayout.Label("Level:", "UILabel");
-				GUILayout.Label(string.Empty + info.playerLevel);
+				GUILayout.Label("" + info.playerLevel);
 			GUILayout.EndHorizontal();
 		GUILayout.EndArea();
 		
@@ -111,14 +111,14 @@ public class Interface : MonoBehaviour {
 		GUILayout.BeginArea(new Rect(PADDING_X, PADDING_TOP_Y, leftColWidth, topBarHeight-PADDING_TOP_Y));
 			GUILayout.BeginHorizontal();
 				GUILayout.Label("Score:", "UILabel");
-				GUILayout.Label(string.Empty + info.score);
+				GUILayout.Label("" + info.score);
 			GUILayout.EndHorizontal();
 		GUILayout.EndArea();
 		
 		GUILayout.BeginArea(new Rect(sWidth-PADDING_X-rightColWidth, PADDING_TOP_Y, rightColWidth, topBarHeight-PADDING_TOP_Y));
 			GUILayout.BeginHorizontal();
 				GUILayout.Label("Gold:", "UILabel");
-				GUILayout.Label(string.Empty + info.playerCurrentGold);
+				GUILayout.Label("" + info.playerCurrentGold);
 			GUILayout.EndHorizontal();
 		GUILayout.EndArea();
 		
