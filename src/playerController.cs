@@ -24,7 +24,7 @@ public class playerController : MonoBehaviour {
 	public float oldFireRate;
 	public float focusFactor = 0.25f;
 	
-	// occult sats
+	// satellites
 	public GameObject sat;
 		
 	// Use this for initialization
@@ -63,8 +63,7 @@ public class playerController : MonoBehaviour {
 			}
 			if(Input.GetButtonUp("Focus")){
 				focus = false;
-				data.playerFireRate = 
-				oldFireRate;
+				data.playerFireRate = oldFireRate;
 			}
 			if(Input.GetButtonDown("Fire1")){
 				timeSinceLastShot = data.playerFireRate;
@@ -148,7 +147,7 @@ public class playerController : MonoBehaviour {
 	public bool gameOver;
 	private Animator animator;
 	
-	public bool takeDamage(float amount){ // takeDamage(amount)
+	public bool takeDamage(float amount){
 		
 		if(!invincible && !dead && !barrierActive){
 		
@@ -163,10 +162,10 @@ public class playerController : MonoBehaviour {
 				gameObject.GetComponent<Animator>().SetTrigger("Dead");				
 				paused = true;
 				
-				// last: wreck shop
-				GameObject[] bullets = GameObject.FindGameObjectsWithTag("Satellite");
-				foreach(GameObject b in bullets){
-					Destroy(b);
+				// last: remove satellites
+				GameObject[] sats = GameObject.FindGameObjectsWithTag("Satellite");
+				foreach(GameObject s in sats){
+					Destroy(s);
 				}
 				fadeScreen();
 			}
